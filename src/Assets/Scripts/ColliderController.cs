@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class ColliderController : MonoBehaviour {
+
+	public GameObject TargetObject;
+
+
+
+		void OnTriggerEnter2D(Collider2D col) {
+			
+		if (col.gameObject.tag == "Player") {
+				TargetObject.GetComponent<PolygonCollider2D>().enabled = false;
+				
+				Destroy(gameObject);
+
+			
+		}
+	}
+
+
+
+}
