@@ -859,7 +859,8 @@ public class UIManager : MonoBehaviour
             Non_Music_Setting.SetActive(true);
             Non_Music_Pause.SetActive(true);
         }
-        AudioController.instance._TurnOnOffMusic(PlayerPrefs.GetInt("Music"));
+        MusicManager.Instance.mute = PlayerPrefs.GetInt("Music") == 0;
+        MusicManager.Instance.TurnOnOff();
     }
 
     public void _AboutButton()
