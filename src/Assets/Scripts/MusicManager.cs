@@ -42,6 +42,14 @@ public class MusicManager : MonoBehaviour {
 	
 	void Start () {
 		audioPlayer = GetComponent<AudioSource>();
+		mute = PlayerPrefs.GetInt("Music", 1) == 0;
+		activeMusic = home;
+		PlaySound();
+	}
+
+	void OnLevelWasLoaded(int level) {
+		activeMusic = level == 0 ? home : UIManager.Instance.playerSelection.map == 1 ? city : jungle;
+		PlaySound();
 	}
 	
 	void Update(){
@@ -60,6 +68,7 @@ public class MusicManager : MonoBehaviour {
 	public void TurnOnOff()
 	{
 		audioPlayer.mute = mute;
+		PlaySound();
 	}
 	
 }

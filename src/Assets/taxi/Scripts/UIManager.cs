@@ -189,7 +189,7 @@ public class UIManager : MonoBehaviour
     void Awake()
     {
        
-        _sound = PlayerPrefs.GetInt("Sound");
+        _sound = PlayerPrefs.GetInt("Sound", 1);
         MoPubAds.initBanner(MoPubAds._bannerAdUnitId, MoPubAdPosition.TopCenter);
         MoPubAds.loadAd(MoPubAds._interstitialOnStartId);
         MoPubAds.loadAd(MoPubAds._interstitialOnGpEndId);
