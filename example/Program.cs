@@ -178,7 +178,7 @@ public static class Game
         var move = Trigger(Child(lift, "MoveTerrain")).AddComponent<MoveTerrain>();
         move.MovingObject = lift;
         move.TargetPositionOffset = new Vector2(0, 5);
-        move.MovingSpeed = 0.1f;
+        move.MovingSpeed = 0.25f;
         CarFix(lift);
         var turntable = Piece("Turntable", 60, 0);
         var rotate = Trigger(Child(turntable, "RotateTerrain")).AddComponent<RotateTerrain>();
@@ -197,7 +197,7 @@ public static class Game
         slam.SlamX = true;
         slam.MinX = 88;
         slam.MaxX = 92;
-        slam.Speed = 0.1f;
+        slam.Speed = 0.25f;
         var selection = new GameObject("PlayerSelection");
         foreach (var name in new[] { "Map", "Car", "Level" }) Child(selection, name).AddComponent<Text>();
         selection.AddComponent<PlayerSelectionControl>();
