@@ -18,9 +18,11 @@ public class DialogTests
         Assert.Equal(time, info.time);
         Lines("_CloseDialogButton");
         Assert.False(Shown("DialogPause"));
-        Lines("_PauseButton", "_Continue");
+        Lines("_PauseButton", "_Continue", "wait 1");
         Assert.False(Shown("DialogPause"));
-        Lines("_TimeScale1", "wait 1");
+        Assert.True(info.time > time);
+        time = info.time;
+        Lines("_PauseButton", "_TimeScale1", "wait 1");
         Assert.True(info.time > time);
 
         Lines("_SettingButton", "_AboutButton", "_CloseDialogButton");

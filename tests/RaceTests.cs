@@ -39,10 +39,10 @@ public class RaceTests
     [Fact]
     public void LevelCompleteGivesStarsByTheLevelsTimesAndTheLastLevelOpensNoNextOne()
     {
+        ToRace(1, 1, 1);
         foreach (var (time, stars) in new[] { (25, 3), (30, 2), (31, 1) })
         {
-            ToRace(1, 1, 1);
-            Lines("_LevelComplete " + time + " 0");
+            Lines("_RetryButton", "_LevelComplete " + time + " 0");
             Assert.Equal(stars, Stars());
             Assert.Equal(0, Time.timeScale);
             Assert.Equal(2, UIManager.Instance.playerSelection.level);
@@ -67,11 +67,17 @@ public class RaceTests
         var car = Car.GetComponent<CarController>();
         Assert.True(car.playerInfo.time < 0.1f);
 
-        Lines("wait 1", "_RetryButton");
+        Lines("wait 1", "_LevelFail 1", "_RetryButton");
         Assert.Equal("Level2", SceneManager.GetActiveScene().name);
         Assert.NotSame(car, Car.GetComponent<CarController>());
+        Assert.False(Shown("DialogLevelFail"));
+        Lines("_PauseButton", "_RetryButton");
+        Assert.False(Shown("DialogPause"));
+        Assert.Equal(UIManager.DialogStatus.NON, UIManager.Instance.dialogStatus);
 
         Lines("_PauseButton", "_HomeButton");
+        Assert.False(Shown("DialogPause"));
+        Assert.Equal(UIManager.DialogStatus.NON, UIManager.Instance.dialogStatus);
         Assert.Equal("UIScene", SceneManager.GetActiveScene().name);
         Assert.True(Shown("CanvasMainMenu"));
         Assert.False(Shown("CanvasGamePlay"));

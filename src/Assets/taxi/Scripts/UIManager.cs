@@ -666,6 +666,7 @@ public class UIManager : MonoBehaviour
         textLevelComplete.text = "Level " + CurrentLevel.ToString();
 
         numStar = 0;
+        Star1.SetActive(false); Star2.SetActive(false); Star3.SetActive(false);
 
         switch (CurrentLevel)
         {
@@ -778,6 +779,8 @@ public class UIManager : MonoBehaviour
         _NextVanvas();
         DialogLevelComplite.SetActive(false);
         DialogLevelFail.SetActive(false);
+        DialogPause.SetActive(false);
+        dialogStatus = DialogStatus.NON;
         SceneManager.LoadScene("UIScene");
         Time.timeScale = 1;
     }
@@ -786,6 +789,7 @@ public class UIManager : MonoBehaviour
     {
         
         DialogLevelComplite.SetActive(false);
+        DialogLevelFail.SetActive(false);
         SceneManager.LoadScene("Level" + CurrentLevel);
         Analytics.LogEvent("Pause Panel Navigation", "Level " + CurrentLevel + " Restarted", 0);
 
@@ -793,6 +797,8 @@ public class UIManager : MonoBehaviour
         {
             MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
         }
+        DialogPause.SetActive(false);
+        dialogStatus = DialogStatus.NON;
         Time.timeScale = 1;
 
     }
@@ -809,7 +815,7 @@ public class UIManager : MonoBehaviour
 
     public void _Continue()
     {
-        Time.timeScale = 0; _CloseDialogButton();
+        Time.timeScale = 1; _CloseDialogButton();
     }
 
     public void _LevelFail(int a)
