@@ -562,14 +562,14 @@ public class UIManager : MonoBehaviour
 
     }
 
-    public void _SelectCarToBuy(int i)
+    public void _SelectCarToBuy(int price)
     {
         if (PlayerPrefs.GetInt("Car"+playerSelection.car) == 0)
         {
-            priceCarSelect = i;
+            priceCarSelect = price;
             DialogBuyCar.SetActive(true);
             dialogStatus = DialogStatus.BuyCar;
-            textPriceOfCar.text = i + "";
+            textPriceOfCar.text = price + "";
         }
     }
 
@@ -596,9 +596,9 @@ public class UIManager : MonoBehaviour
         Analytics.LogEvent("Screen Navigation", "Level " + CurrentLevel + " Pause Menu", 0);
     }
 
-    public void _PlussCoin(int i)
+    public void _PlussCoin(int coin)
     {
-        PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + i);
+        PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + coin);
         textCoin.text = PlayerPrefs.GetInt("Coin")+"";
     }
 
@@ -628,9 +628,9 @@ public class UIManager : MonoBehaviour
     }
 
     //Complete
-    public void _LevelComplete(int a, int b)
+    public void _LevelComplete(int time, int coin)
     {
-        _PlussCoin(b);
+        _PlussCoin(coin);
         Time.timeScale = 0;
         DialogLevelComplite.SetActive(true);
         Analytics.LogEvent("Level Progression", "Level " + CurrentLevel + " Successful", 0);
@@ -661,8 +661,8 @@ public class UIManager : MonoBehaviour
 
         dialogStatus = DialogStatus.LevelComplete;
 
-        textTimeComplete.text = "Time: " + a;
-        textCoinPlay.text = "Coins " + b;
+        textTimeComplete.text = "Time: " + time;
+        textCoinPlay.text = "Coins " + coin;
         textLevelComplete.text = "Level " + CurrentLevel.ToString();
 
         numStar = 0;
@@ -672,99 +672,99 @@ public class UIManager : MonoBehaviour
         {
             case 1:
                 {
-                    if (a > 30) { numStar = 1; }
-                    else if (a > 25) { numStar = 2; }
+                    if (time > 30) { numStar = 1; }
+                    else if (time > 25) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 2:
                 {
-                    if (a > 35) { numStar = 1; }
-                    else if (a > 30) { numStar = 2; }
+                    if (time > 35) { numStar = 1; }
+                    else if (time > 30) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 3:
                 {
-                    if (a > 40) { numStar = 1; }
-                    else if (a > 35) { numStar = 2; }
+                    if (time > 40) { numStar = 1; }
+                    else if (time > 35) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 4:
                 {
-                    if (a > 45) { numStar = 1; }
-                    else if (a > 40) { numStar = 2; }
+                    if (time > 45) { numStar = 1; }
+                    else if (time > 40) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 5:
                 {
-                    if (a > 50) { numStar = 1; }
-                    else if (a > 45) { numStar = 2; }
+                    if (time > 50) { numStar = 1; }
+                    else if (time > 45) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 6:
                 {
-                    if (a > 55) { numStar = 1; }
-                    else if (a > 50) { numStar = 2; }
+                    if (time > 55) { numStar = 1; }
+                    else if (time > 50) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 7:
                 {
-                    if (a > 70) { numStar = 1; }
-                    else if (a > 65) { numStar = 2; }
+                    if (time > 70) { numStar = 1; }
+                    else if (time > 65) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 8:
                 {
-                    if (a > 75) { numStar = 1; }
-                    else if (a > 70) { numStar = 2; }
+                    if (time > 75) { numStar = 1; }
+                    else if (time > 70) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 9:
                 {
-                    if (a > 60) { numStar = 1; }
-                    else if (a > 55) { numStar = 2; }
+                    if (time > 60) { numStar = 1; }
+                    else if (time > 55) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 10:
                 {
-                    if (a > 65) { numStar = 1; }
-                    else if (a > 60) { numStar = 2; }
+                    if (time > 65) { numStar = 1; }
+                    else if (time > 60) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 11:
                 {
-                    if (a > 70) { numStar = 1; }
-                    else if (a > 65) { numStar = 2; }
+                    if (time > 70) { numStar = 1; }
+                    else if (time > 65) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 12:
                 {
-                    if (a > 75) { numStar = 1; }
-                    else if (a > 70) { numStar = 2; }
+                    if (time > 75) { numStar = 1; }
+                    else if (time > 70) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 13:
                 {
-                    if (a > 85) { numStar = 1; }
-                    else if (a > 80) { numStar = 2; }
+                    if (time > 85) { numStar = 1; }
+                    else if (time > 80) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
             case 14:
                 {
-                    if (a > 85) { numStar = 1; }
-                    else if (a > 80) { numStar = 2; }
+                    if (time > 85) { numStar = 1; }
+                    else if (time > 80) { numStar = 2; }
                     else { numStar = 3; }
                     break;
                 }
@@ -818,14 +818,14 @@ public class UIManager : MonoBehaviour
         Time.timeScale = 1; _CloseDialogButton();
     }
 
-    public void _LevelFail(int a)
+    public void _LevelFail(int time)
     {
         DialogLevelFail.SetActive(true);
         dialogStatus = DialogStatus.LevelFail;
         Analytics.LogEvent("Level Progression", "Level " + CurrentLevel + " Failed", 0);
         MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
         textLevelFail.text = "Level " + CurrentLevel;
-        textTimeFail.text = "Time: " + a;
+        textTimeFail.text = "Time: " + time;
         Time.timeScale = 0;
     }
     public void _SettingButton()
@@ -955,8 +955,8 @@ public class UIManager : MonoBehaviour
 
     private void _Swip()
     {
-        float manh = Car2.transform.position.x - Car1.transform.position.x;
-        Debug.Log(manh);
+        float carSpacing = Car2.transform.position.x - Car1.transform.position.x;
+        Debug.Log(carSpacing);
         if (_time >= 0)
         {
             _time -= Time.deltaTime;
@@ -967,16 +967,16 @@ public class UIManager : MonoBehaviour
             _time = 2;
         }
 
-        Vector3 a = newPos.transform.position;
-        if (swipeControll.swipeLeft && a.x > -2 * manh)
+        Vector3 position = newPos.transform.position;
+        if (swipeControll.swipeLeft && position.x > -2 * carSpacing)
         {
-            a.x -= manh;
-            newPos.transform.position = a;
+            position.x -= carSpacing;
+            newPos.transform.position = position;
         }
-        else if (swipeControll.swipeRight && a.x < 0)
+        else if (swipeControll.swipeRight && position.x < 0)
         {
-            a.x += manh;
-            newPos.transform.position = a;
+            position.x += carSpacing;
+            newPos.transform.position = position;
         }
     }
 
