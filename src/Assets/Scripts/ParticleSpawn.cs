@@ -13,8 +13,7 @@ public class ParticleSpawn : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		string Debugstring = "Prefabs/ParticleSources/" + ParticleName;
-		SourceParticleObject = Resources.Load (Debugstring) as GameObject;
+		SourceParticleObject = Resources.Load ("Prefabs/ParticleSources/" + ParticleName) as GameObject;
 
 	}
 
